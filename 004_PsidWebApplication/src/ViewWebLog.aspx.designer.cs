@@ -1,0 +1,12 @@
+namespace PsidWebApplication
+{
+
+    public partial class ViewWebLog
+    {
+        protected global::System.Web.UI.WebControls.TextBox tLogWindow;
+
+        protected global::System.Web.UI.WebControls.CheckBox cbIgnoreFileSize;
+
+        protected global::System.Web.UI.WebControls.Button btnLogRefresh;
+    }
+}
