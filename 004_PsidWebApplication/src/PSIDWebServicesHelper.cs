@@ -140,7 +140,7 @@ namespace PsidWebApplication
         {
             if (binPath == null)
             {
-                binPath = SetUp.GetPSIDBinPathFromAppSettings();
+                binPath = SetUp.GetOBTAVOBinPathFromAppSettings();
                 log.Debug("Path: " + binPath);
             }
             return binPath;

@@ -1,4 +1,4 @@
-using Psid.Config3;
+using Obtavo.Config3;
 using System;
 using System.IO;
 using System.Web.UI;

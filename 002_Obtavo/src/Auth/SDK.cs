@@ -1,6 +1,7 @@
 using System.Reflection;
 using log4net;
 using log4net.Config;
+using Obtavo.API.Authentication;
 using Obtavo.Config3;
 using Obtavo.Plugin;
 

@@ -12,8 +12,8 @@ namespace Obtavo.Util
 	{
         private static ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
-        private const String keyb64 = "REPLACE_WITH_BASE64_KEY";
-        private const String ivb64 = "REPLACE_WITH_BASE64_IV";
+        private const String keyb64 = "T4STwOaXcdo2AJMf4uwvg56K/mVpUojnDrb/4bsqElw=";
+        private const String ivb64 = "HzQ27P5JPNj49O1/iopoew==";
 
         /// <summary>
         /// Builds a 32-byte block: version 1, the counter as 8 bytes least significant first,

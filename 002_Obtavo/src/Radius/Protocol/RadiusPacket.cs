@@ -250,7 +250,16 @@ namespace Obtavo.Radius.Protocol
                 mpass[i] = 0;
             }
 
-            tmppass = codec(mpass, secret, authenticator);
+            // Each block is chained on the previous encoded block.
+            tmppass = new byte[mpass.Length];
+            byte[] chain = authenticator;
+            for (int i = 0; i < mpass.Length; i += 16)
+            {
+                byte[] block = new byte[16];
+                Array.Copy(mpass, i, block, 0, 16);
+                chain = codec(block, secret, chain);
+                Array.Copy(chain, 0, tmppass, i, 16);
+            }
 
             RadiusAttr attr = new RadiusAttr(2, tmppass, tmppass.Length);
             AddAttribute(attr);
@@ -258,7 +267,8 @@ namespace Obtavo.Radius.Protocol
 
         /// <summary>
         /// RADIUS password hiding: block 1 is XORed with MD5(secret+authenticator), and each later
-        /// block with MD5(secret + previous 16 bytes of the input).
+        /// block with MD5(secret + previous 16 bytes of the input), so it decodes whole; SetPassword
+        /// encodes block by block.
         /// </summary>
         public static byte[] codec(byte[] data, byte[] secret, byte[] authenticator)
         {
@@ -286,7 +296,7 @@ namespace Obtavo.Radius.Protocol
                     md5 = System.Security.Cryptography.MD5.Create();
                     byte[] condensed2 = new byte[secret.Length + 16];
                     Array.Copy(secret, condensed2, secret.Length);
-                    // Chains on the input block, which is the ciphertext only when decoding.
+                    // Chains on the input block, the ciphertext when decoding.
                     Array.Copy(data, datapos - 16, condensed2, secret.Length, 16);
                     
                     digest = md5.ComputeHash(condensed2);
