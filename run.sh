@@ -54,7 +54,7 @@ http {
 CONF
 	(cd "$INSTALL/bin" && exec fastcgi-mono-server4 "/applications=/:$2" "/socket=tcp:127.0.0.1:$4" > "$d/fastcgi.log" 2>&1) &
 	echo $! > "$d/fastcgi.pid"
-	nginx -c "$d/nginx.conf" &
+	nginx -c "$d/nginx.conf" > "$d/nginx.out" 2>&1 &
 	for i in $(seq 120); do curl -sf -o /dev/null "http://127.0.0.1:$3/$5" && return 0; sleep 1; done
 	echo "$1 did not start" >&2; return 1
 }

@@ -20,7 +20,7 @@ namespace Obtavo.Log
 			PatternLayout layout = new PatternLayout("%date [%thread] %-5level %logger - %message%newline");
 			layout.ActivateOptions();
 			FileAppender appender = new FileAppender();
-			appender.File = file;
+			appender.File = System.IO.Path.GetFullPath(file);
 			appender.AppendToFile = true;
 			appender.LockingModel = new FileAppender.MinimalLock();
 			appender.Layout = layout;
