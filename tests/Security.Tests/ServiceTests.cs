@@ -75,7 +75,7 @@ namespace Security.Tests
 		[Fact]
 		public void HotpGivesTheRfc4226TestValues()
 		{
-			byte[] secret = Enumerable.Range(0, 20).Select(i => Convert.ToByte(Rfc4226Secret.Substring(2 * i, 2), 16)).ToArray();
+			byte[] secret = HOTP.FromHex(Rfc4226Secret);
 			string[] expected = { "755224", "287082", "359152", "969429", "338314", "254676", "287922", "162583", "399871", "520489" };
 			Assert.Equal(expected, Enumerable.Range(0, 10).Select(c => HOTP.Generate(secret, c, 6, false, 16)));
 			Assert.Equal("7552243", HOTP.Generate(secret, 0, 6, true, 16));
