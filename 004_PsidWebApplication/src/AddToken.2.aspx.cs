@@ -210,8 +210,8 @@ namespace PsidWebApplication
                 log.Warn("Code Digits: '" + DDLCodeDigits.SelectedValue + "' is malformed. Default value " + codeDigits + " is used.");
             }
 
-            // A service failure is only logged; the token list and the session are left unchanged
-            // and the user sees no error.
+            // On a service failure the token list and the session are left unchanged and the
+            // error message is shown.
             using (UserService u = psid.GetUserService())
             {
                 try
@@ -228,6 +228,8 @@ namespace PsidWebApplication
                 catch (Exception e1)
                 {
                     log.Warn("AddSWToken - Error Msg: " + e1.Message, e1);
+                    this.lErrorMsg.Visible = true;
+                    this.lErrorMsg.Text = "* Token not added";
                 }
             }
         }
@@ -240,8 +242,9 @@ namespace PsidWebApplication
         protected void BtnAddHwToken_Click(object sender, EventArgs e)
         {
             // The serial number is passed through as typed; an empty value goes to the service
-            // unchanged.
+            // unchanged. Clears any error message left over from an earlier click.
             string sn = this.TSerialNumber.Text;
+            this.lErrorMsg.Visible = false;
 
             User u1 = (User)this.Session["UserObject"];
             if (u1 == null)
@@ -256,18 +259,29 @@ namespace PsidWebApplication
                 {
                     // The boolean tells the service whether the serial number belongs to an MTP
                     // token rather than a plain hardware token.
+                    bool added;
                     if (DropDownListPlatform.SelectedValue == UserTokenPlatform.MTP.ToString())
                     {
-                        u.AddUserTokenBySerialNumber(u1.Username, sn, true);
+                        added = u.AddUserTokenBySerialNumber(u1.Username, sn, true);
                     }
                     else
                     {
-                        u.AddUserTokenBySerialNumber(u1.Username, sn, false);
+                        added = u.AddUserTokenBySerialNumber(u1.Username, sn, false);
                     }
+                    if (!added)
+                    {
+                        this.lErrorMsg.Visible = true;
+                        this.lErrorMsg.Text = "* Token not added";
+                        return;
+                    }
+                    this.lbCurrentTokens.Items.Add(new ListItem(sn + " (" + this.DropDownListPlatform.SelectedValue + ")"));
+                    this.Session["UserObject"] = u.Get(u1.Username);
                 }
                 catch (Exception e1)
                 {
                     log.Warn("AddHWToken - Error Msg: " + e1.Message, e1);
+                    this.lErrorMsg.Visible = true;
+                    this.lErrorMsg.Text = "* Token not added";
                 }
             }
         }

@@ -41,6 +41,7 @@ namespace PsidWebApplication
             string otp = tOTP.Text;
             if (String.IsNullOrEmpty(otp))
             {
+                lResult.Visible = true;
                 lResult.Text = "Please Enter an OTP";
                 return;
             }
@@ -59,11 +60,15 @@ namespace PsidWebApplication
             lResult.Visible = true;
             UserService servUser = psid.GetUserService();
             String result = servUser.ResyncToken(user.Username, li.Value, tOTP.Text, 0);
-            // A result starting with "Failed" is shown in red; any other text keeps the default
+            // A result starting with "Failed" is shown in red; any other text in the default
             // colour.
             if (result.StartsWith("Failed"))
             {
                 lResult.Style.Add("color", "#FF0000");
+            }
+            else
+            {
+                lResult.Style.Remove("color");
             }
             lResult.Text = "* " + result;
             // Clears the entered code, so each attempt needs a freshly generated one-time

@@ -57,6 +57,7 @@ namespace PsidWebApplication
                         break;
                 }
             }
+            log.Close();
 
             // The total covers logins only. For example, 7 succeeded and 3 failed give 10.
             int logins = succeeded + failed;

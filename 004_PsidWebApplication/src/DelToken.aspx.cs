@@ -58,6 +58,7 @@ namespace PsidWebApplication
 
             // remove token from user's token list
 
+            UserToken[] oldTokens = user.Tokens;
             List<UserToken> newTokens = new List<UserToken>();      // make temp token list
             // Every token whose name equals the selected value is dropped. For example, tokens A,
             // B, A with A selected leave only B.
@@ -88,8 +89,10 @@ namespace PsidWebApplication
                 }
                 catch (Exception ex)
                 {
-                    // Failures are only logged, and the page shows no message.
+                    // Failures are only logged, and the page shows no message; the session user
+                    // gets its tokens back.
                     log.Warn("Delete Token - Error Msg: " + ex.Message, ex);
+                    user.Tokens = oldTokens;
                     return;
                 }
             }

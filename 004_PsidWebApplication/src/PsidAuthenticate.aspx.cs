@@ -61,6 +61,11 @@ namespace PsidWebApplication
             // lState holds the session id from an earlier Challenge reply and is empty on a fresh
             // attempt. It survives postbacks through view state.
             string challengeinfo = lState.Text;
+            if (DropDownListMethods.SelectedItem == null)
+            {
+                log.Debug("No authentication method.");
+                return;
+            }
             string method = DropDownListMethods.SelectedItem.Value;
 
 
@@ -95,6 +100,7 @@ namespace PsidWebApplication
                 {
                     // lState and the username lock keep their previous values when the call fails.
                     log.Warn("Authenticate - Error Msg: " + ex.Message, ex);
+                    TextBoxResult.Text = "Error: " + ex.Message;
                     return;
                 }
             }

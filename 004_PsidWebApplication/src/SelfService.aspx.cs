@@ -43,6 +43,7 @@ namespace PsidWebApplication
                 catch (Exception ex)
                 {
                     log.Warn("E: " + ex.Message);
+                    ButtonLockUnlock.Enabled = false;
                 }
             }
         }

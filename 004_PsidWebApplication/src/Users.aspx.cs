@@ -63,8 +63,11 @@ namespace PsidWebApplication
                     return;
                 }
                 log.Debug("Search - Username: " + username);
-                UserService servUser = psid.GetUserService();
-                User user = servUser.Get(username);
+                User user;
+                using (UserService servUser = psid.GetUserService())
+                {
+                    user = servUser.Get(username);
+                }
 
                 /*
                  * ShowUser will appropriately handle a null user.
@@ -181,6 +184,21 @@ namespace PsidWebApplication
                         catch (Exception ex)
                         {
                             log.Warn("ShowUser - Error Msg: " + ex.Message, ex);
+                            ButtonCreate.Enabled = false;
+                            ButtonDelete.Enabled = false;
+                            ButtonUpdate.Enabled = false;
+                            BtnAddToken.Enabled = false;
+                            BtnDelToken.Enabled = false;
+                            BtnSyncToken.Enabled = false;
+
+                            CheckBoxDisabled.Enabled = false;
+                            CheckBoxLocked.Enabled = false;
+                            CheckBoxTimeLocked.Enabled = false;
+
+                            CheckBoxDisabled.Checked = false;
+                            CheckBoxLocked.Checked = false;
+                            CheckBoxTimeLocked.Checked = false;
+                            return;
                         }
                     }
                 }

@@ -86,9 +86,9 @@ namespace PsidWebApplication
 
             log.Debug("success: " + success + ", rejected: " + reject + ", error: " + errors);
 
-            // Entry 0 is the oldest event, which gives the start date of the totals; on an empty
-            // log this index throws.
-            sb.Append("Total BriroTro ID authentication events (since " + myLog.Entries[0].TimeWritten.ToShortDateString() + "):" + l + "\n");
+            // Entry 0 is the oldest event, which gives the start date of the totals; an empty log
+            // counts from today.
+            sb.Append("Total BriroTro ID authentication events (since " + (l > 0 ? myLog.Entries[0].TimeWritten : DateTime.Now).ToShortDateString() + "):" + l + "\n");
             sb.Append("Succeeded:" + success + "\n");
             sb.Append("Challenged:" + wChallenge + "\n");
             sb.Append("Rejected:" + reject + "\n");

@@ -77,6 +77,16 @@ namespace Security.Tests
 		}
 
 		[Fact]
+		public void SendClosesItsSocketWhenNoReplyArrives()
+		{
+			RadiusPacket request = Request("carol", "carol-pw", null);
+			Assert.Throws<RadiusException>(() => request.Send("127.0.0.1", Port + 7, 1));
+			int open = Directory.GetFiles("/proc/self/fd").Length;
+			Assert.Throws<RadiusException>(() => request.Send("127.0.0.1", Port + 7, 1));
+			Assert.Equal(open, Directory.GetFiles("/proc/self/fd").Length);
+		}
+
+		[Fact]
 		public void PasswordOver16BytesSurvivesSetPasswordThenGetPassword()
 		{
 			RadiusPacket request = Request("carol", "twenty-byte-password", null);

@@ -33,6 +33,27 @@ namespace Security.Tests
 			return w;
 		}
 
+		/// <summary>
+		/// Stops the directory that run.sh started (slapd), runs the action and starts it again.
+		/// </summary>
+		private static void WithoutDirectory(System.Action action)
+		{
+			string ldap = Path.Combine(TestSite.Bin, "../run/ldap/");
+			Process.Start("kill", File.ReadAllText(ldap + "data/slapd.pid").Trim()).WaitForExit();
+			while (File.Exists(ldap + "data/slapd.pid"))
+			{
+				System.Threading.Thread.Sleep(100);
+			}
+			try
+			{
+				action();
+			}
+			finally
+			{
+				Process.Start("slapd", "-f " + ldap + "slapd.conf -h ldap://127.0.0.1:13890/").WaitForExit();
+			}
+		}
+
 		private static string[] Tokens(WebSession w)
 		{
 			string text = w.Text("ResultTextBox");
@@ -55,6 +76,11 @@ namespace Security.Tests
 			w.Click("ButtonUpdate");
 			w.Set("TextBoxUsername", "dave").Click("ButtonSearch");
 			Assert.True(w.Checked("CheckBoxLocked"));
+
+			WithoutDirectory(() => w.Set("TextBoxUsername", "nobody").Click("ButtonSearch"));
+			Assert.Contains("No user in session", w.Get("AddToken.aspx"));
+			w.Get("Users.aspx");
+			w.Set("TextBoxUsername", "dave").Click("ButtonSearch");
 
 			string shown = w.Text("ResultTextBox");
 			w.Set("TextBoxUsername", "").Click("ButtonSearch");
@@ -165,6 +191,20 @@ namespace Security.Tests
 			w.Click("btnLogRefresh");
 			Assert.Contains("Succeeded:" + accepted + "\n", w.Text("tLogWindow"));
 			Assert.Contains("== EVENT==", w.Text("tLogWindow"));
+
+			string audit = Path.Combine(TestSite.Bin, "../logs/eventlog/" + AuthenticationHandler.AuditLogName);
+			Directory.Move(audit, audit + ".kept");
+			try
+			{
+				Directory.CreateDirectory(audit);
+				w.Click("btnLogRefresh");
+				Assert.Contains("Succeeded:0\n", w.Text("tLogWindow"));
+			}
+			finally
+			{
+				Directory.Delete(audit, true);
+				Directory.Move(audit + ".kept", audit);
+			}
 		}
 
 		[Fact]

@@ -386,10 +386,11 @@ namespace Obtavo.Radius.Protocol
         /// </summary>
         internal RadiusPacket Send(string radiusHost, int radiusPort)
         {
+            Socket s = null;
             try
             {
                 byte[] bytes = GetBytes();
-                Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp );
+                s = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp );
                 IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(radiusHost), radiusPort);
                 
                 s.SendTo(bytes, endPoint);
@@ -412,14 +413,22 @@ namespace Obtavo.Radius.Protocol
                     throw new RadiusException("RADIUS communication error.", e);
                 }
             }
+            finally
+            {
+                if (s != null)
+                {
+                    s.Close();
+                }
+            }
         }
 
         internal RadiusPacket Send(string radiusHost, int radiusPort, int timeout)
         {
+            Socket s = null;
             try
             {
                 byte[] bytes = GetBytes();
-                Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                s = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(radiusHost), radiusPort);
                 DateTime start = DateTime.Now;
                 // Timeout is in seconds and Poll takes microseconds, so 5 becomes 5,000,000.
@@ -466,6 +475,13 @@ namespace Obtavo.Radius.Protocol
                 else
                 {
                     throw new RadiusException("RADIUS communication error.", e);
+                }
+            }
+            finally
+            {
+                if (s != null)
+                {
+                    s.Close();
                 }
             }
         }
