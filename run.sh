@@ -59,9 +59,9 @@ CONF
 	echo "$1 did not start" >&2; return 1
 }
 
-ws() { site ws "$ROOT/005_PSIDServer" $WS_PORT $((FCGI_BASE + 1)) "UserService.asmx?wsdl"; }
+ws() { site ws "$ROOT/PSIDServer" $WS_PORT $((FCGI_BASE + 1)) "UserService.asmx?wsdl"; }
 
-web() { site web "$ROOT/004_PsidWebApplication" $WEB_PORT $((FCGI_BASE + 2)) "Default.aspx"; }
+web() { site web "$ROOT/PsidWebApplication" $WEB_PORT $((FCGI_BASE + 2)) "Default.aspx"; }
 
 stop() {
 	for p in "$INSTALL"/run/*/*.pid "$INSTALL"/run/ldap/data/slapd.pid; do
