@@ -32,7 +32,6 @@ namespace Obtavo.Auth
 		
 		public AuthenticationReply Authenticate(AuthenticationRequest request)
 		{
-			Obtavo.API.Authentication.AuthenticationReply reply = new Obtavo.API.Authentication.AuthenticationReply();
 			AuthenticationReply brirotroReply = new AuthenticationReply();
 
 			// A missing plugin is reported as an error reply, and its name goes to the audit
@@ -51,7 +50,7 @@ namespace Obtavo.Auth
 			pluginRequest.SessionId = request.SessionId;
 			pluginRequest.Method = request.Method;
 
-			reply = plugin.Authenticate (pluginRequest);
+			Obtavo.API.Authentication.AuthenticationReply reply = plugin.Authenticate (pluginRequest);
 
 			brirotroReply.Code = reply.Code;
 			brirotroReply.AuditMessage = reply.AuditMessage;

@@ -287,11 +287,11 @@ namespace Obtavo.Storage
             }
             return String.Format(value, new Object[] { username, failedLogins, timelockedLogins,
                 createTime == 0 ? "N/A" : new DateTime(createTime).ToString(),
-                lastLoginTime == 0 ? ("N/A") : new DateTime(lastLoginTime).ToString(),
-                lastFailedTime == 0 ? ("N/A") : new DateTime(lastFailedTime).ToString(),
-                (state != null ? true : false),
+                lastLoginTime == 0 ? "N/A" : new DateTime(lastLoginTime).ToString(),
+                lastFailedTime == 0 ? "N/A" : new DateTime(lastFailedTime).ToString(),
+                state != null,
                 usedOtps,
-                preorderedTime == 0 || usedOtps == 0 ? ("N/A") : new DateTime(preorderedTime).ToString(),
+                preorderedTime == 0 || usedOtps == 0 ? "N/A" : new DateTime(preorderedTime).ToString(),
                 distinguishedName, tokens});
         }
 

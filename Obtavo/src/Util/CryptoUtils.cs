@@ -24,14 +24,14 @@ namespace Obtavo.Util
         {
             byte[] unencrypted = new byte[32];
             unencrypted[0] = 0x01; // Version: 1 = OATH HOTP
-            unencrypted[1] = (byte)(((long)counter & 0x00000000000000FFL));
-            unencrypted[2] = (byte)(((long)counter & 0x000000000000FF00L) >> 8);
-            unencrypted[3] = (byte)(((long)counter & 0x0000000000FF0000L) >> 16);
-            unencrypted[4] = (byte)(((long)counter & 0x00000000FF000000L) >> 24);
-            unencrypted[5] = (byte)(((long)counter & 0x000000FF00000000L) >> 32);
-            unencrypted[6] = (byte)(((long)counter & 0x0000FF0000000000L) >> 40);
-            unencrypted[7] = (byte)(((long)counter & 0x00FF000000000000L) >> 48);
-            unencrypted[8] = (byte)(((long)counter & unchecked((long)0xFF00000000000000L)) >> 56);
+            unencrypted[1] = (byte)(counter & 0x00000000000000FFL);
+            unencrypted[2] = (byte)((counter & 0x000000000000FF00L) >> 8);
+            unencrypted[3] = (byte)((counter & 0x0000000000FF0000L) >> 16);
+            unencrypted[4] = (byte)((counter & 0x00000000FF000000L) >> 24);
+            unencrypted[5] = (byte)((counter & 0x000000FF00000000L) >> 32);
+            unencrypted[6] = (byte)((counter & 0x0000FF0000000000L) >> 40);
+            unencrypted[7] = (byte)((counter & 0x00FF000000000000L) >> 48);
+            unencrypted[8] = (byte)((counter & unchecked((long)0xFF00000000000000L)) >> 56);
             unencrypted[9] = (byte)truncationOffset;
             unencrypted[10] = (byte)codeDigits;
             unencrypted[11] = (byte)(addChecksum ? 0x01 : 0x00);

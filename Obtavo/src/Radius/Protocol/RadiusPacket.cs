@@ -394,8 +394,7 @@ namespace Obtavo.Radius.Protocol
                 IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(radiusHost), radiusPort);
                 
                 s.SendTo(bytes, endPoint);
-                IPEndPoint  ipAnyEndPoint = new IPEndPoint(IPAddress.Any, 0);
-                EndPoint sourceEP = (EndPoint) ipAnyEndPoint;
+                EndPoint sourceEP = new IPEndPoint(IPAddress.Any, 0);
                 byte[] buffer = new byte[4096];
                 int length = s.ReceiveFrom(buffer, ref sourceEP);
                 s.Close();
@@ -449,8 +448,7 @@ namespace Obtavo.Radius.Protocol
                 {
                     timeout = 3;
                 }
-                IPEndPoint ipAnyEndPoint = new IPEndPoint(IPAddress.Any, 0);
-                EndPoint sourceEP = (EndPoint)ipAnyEndPoint;
+                EndPoint sourceEP = new IPEndPoint(IPAddress.Any, 0);
                 byte[] buffer = new byte[4096];
                 int length = 0;
                 if (s.Poll(timeout * 1000000, SelectMode.SelectRead))
