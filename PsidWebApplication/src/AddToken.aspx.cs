@@ -45,13 +45,13 @@ namespace PsidWebApplication
                 }
 
                 // The session value must be a User; any other type makes this cast throw.
-                User u = (User)this.Session["UserObject"];
-                this.lUserName.Text = u.Username;
-                foreach (UserToken s in u.Tokens)
+                User user = (User)this.Session["UserObject"];
+                this.lUserName.Text = user.Username;
+                foreach (UserToken t in user.Tokens)
                 {
                     // Each entry shows as "Name (Platform)", the same format the soft-token
                     // handler appends after adding a token.
-                    this.lbCurrentTokens.Items.Add(new ListItem(s.Name + " (" + s.Platform + ")"));
+                    this.lbCurrentTokens.Items.Add(new ListItem(t.Name + " (" + t.Platform + ")"));
                 }
 
                 // Hide details until needed
@@ -66,9 +66,9 @@ namespace PsidWebApplication
 
                 // The session value was checked for null above, so this branch always runs and the
                 // else branch below is never reached.
-                if (u != null)
+                if (user != null)
                 {
-                    log.Debug("Add Token - Username in session: " + u.Username);
+                    log.Debug("Add Token - Username in session: " + user.Username);
 
                     // Fill platforms and digits
                     this.DropDownListPlatform.Items.Add(new ListItem("- Select platform -"));
@@ -154,10 +154,10 @@ namespace PsidWebApplication
             }
 
             log.Debug("Add Token: " + selectedPlatform);
-            User u1 = (User)this.Session["UserObject"];
+            User user = (User)this.Session["UserObject"];
             // The session can expire between postbacks; in that case the click does nothing and
             // shows no message.
-            if (u1 == null)
+            if (user == null)
             {
                 log.Debug("No user.");
                 return;
@@ -179,7 +179,7 @@ namespace PsidWebApplication
             while (!ok)
             {
                 bool exists = false;
-                foreach (UserToken t in u1.Tokens)
+                foreach (UserToken t in user.Tokens)
                 {
                     if (t.Name == name)
                     {
@@ -212,22 +212,21 @@ namespace PsidWebApplication
 
             // On a service failure the token list and the session are left unchanged and the
             // error message is shown.
-            using (UserService u = psid.GetUserService())
+            using (UserService servUser = psid.GetUserService())
             {
                 try
                 {
-                    u.AddUserToken(u1.Username, platform, name, codeDigits);
+                    servUser.AddUserToken(user.Username, platform, name, codeDigits);
                     // The list item is added before the user is reloaded, so if Get throws the
                     // list shows a token the session copy of the user does not have.
                     this.lbCurrentTokens.Items.Add(new ListItem(name + " (" + this.DropDownListPlatform.SelectedValue + ")"));
-                    User u2 = u.Get(u1.Username);
                     // The session copy is replaced with the freshly loaded user so that later
                     // name-uniqueness checks include the token just added.
-                    this.Session["UserObject"] = u2;
+                    this.Session["UserObject"] = servUser.Get(user.Username);
                 }
-                catch (Exception e1)
+                catch (Exception ex)
                 {
-                    log.Warn("AddSWToken - Error Msg: " + e1.Message, e1);
+                    log.Warn("AddSWToken - Error Msg: " + ex.Message, ex);
                     this.lErrorMsg.Visible = true;
                     this.lErrorMsg.Text = "* Token not added";
                 }
@@ -246,14 +245,14 @@ namespace PsidWebApplication
             string sn = this.TSerialNumber.Text;
             this.lErrorMsg.Visible = false;
 
-            User u1 = (User)this.Session["UserObject"];
-            if (u1 == null)
+            User user = (User)this.Session["UserObject"];
+            if (user == null)
             {
                 log.Debug("No user.");
                 return;
             }
 
-            using (UserService u = psid.GetUserService())
+            using (UserService servUser = psid.GetUserService())
             {
                 try
                 {
@@ -262,11 +261,11 @@ namespace PsidWebApplication
                     bool added;
                     if (DropDownListPlatform.SelectedValue == UserTokenPlatform.MTP.ToString())
                     {
-                        added = u.AddUserTokenBySerialNumber(u1.Username, sn, true);
+                        added = servUser.AddUserTokenBySerialNumber(user.Username, sn, true);
                     }
                     else
                     {
-                        added = u.AddUserTokenBySerialNumber(u1.Username, sn, false);
+                        added = servUser.AddUserTokenBySerialNumber(user.Username, sn, false);
                     }
                     if (!added)
                     {
@@ -275,11 +274,11 @@ namespace PsidWebApplication
                         return;
                     }
                     this.lbCurrentTokens.Items.Add(new ListItem(sn + " (" + this.DropDownListPlatform.SelectedValue + ")"));
-                    this.Session["UserObject"] = u.Get(u1.Username);
+                    this.Session["UserObject"] = servUser.Get(user.Username);
                 }
-                catch (Exception e1)
+                catch (Exception ex)
                 {
-                    log.Warn("AddHWToken - Error Msg: " + e1.Message, e1);
+                    log.Warn("AddHWToken - Error Msg: " + ex.Message, ex);
                     this.lErrorMsg.Visible = true;
                     this.lErrorMsg.Text = "* Token not added";
                 }

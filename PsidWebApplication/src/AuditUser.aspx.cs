@@ -54,8 +54,8 @@ namespace PsidWebApplication
             myLog.Source = "BriroTroID";
             StringBuilder sb = new StringBuilder();
 
-            int l = myLog.Entries.Count;
-            log.Debug("Count: " + l);
+            int count = myLog.Entries.Count;
+            log.Debug("Count: " + count);
 
             // Last 7 days messages
             bool daysAgo = false;
@@ -64,13 +64,13 @@ namespace PsidWebApplication
             DateTime criticalDate = DateTime.Now;
             // The scan walks from the newest entry backwards and stops at the first event older
             // than the cutoff, which assumes entries are stored in time order.
-            for (int i = 1; i <= l && !daysAgo; i++)
+            for (int i = 1; i <= count && !daysAgo; i++)
             {
                 try
                 {
                     // An entry that cannot be read is skipped by the empty catch and the scan goes
                     // on.
-                    EventLogEntry ev = myLog.Entries[l - i];
+                    EventLogEntry ev = myLog.Entries[count - i];
                     DateTime writtenDate = ev.TimeWritten;
                     if (writtenDate.CompareTo(criticalDate.AddDays(-7)) >= 0)
                     {

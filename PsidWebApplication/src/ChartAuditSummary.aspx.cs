@@ -24,23 +24,20 @@ namespace PsidWebApplication
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            var name = "BriroTroID_AuditLog";
-            // This local `log` hides the static logger, so the logger has to be named in full as
-            // ChartAuditSummary.log below.
-            EventLog log = new EventLog(name);
-            log.Source = "BriroTroID";
-            int amountLogs = log.Entries.Count;
-            ChartAuditSummary.log.Debug("Count: " + amountLogs);
+            EventLog eventLog = new EventLog("BriroTroID_AuditLog");
+            eventLog.Source = "BriroTroID";
+            int amountLogs = eventLog.Entries.Count;
+            log.Debug("Count: " + amountLogs);
 
-            int sleep = 0;
+            int challenged = 0;
             int succeeded = 0;
             int failed = 0;
-            int running = 0;
+            int errors = 0;
 
-            foreach (EventLogEntry entry in log.Entries)
+            foreach (EventLogEntry entry in eventLog.Entries)
             {
-                // 1 counts as succeeded, 2 as failed, 3 as sleep and 4 as running. Only succeeded
-                // and failed are charted.
+                // 1 counts as succeeded, 2 as failed, 3 as challenged and 4 as errors. Only
+                // succeeded and failed are charted.
                 switch (entry.InstanceId)
                 {
                     case 1:
@@ -50,14 +47,14 @@ namespace PsidWebApplication
                         failed++;
                         break;
                     case 3:
-                        sleep++;
+                        challenged++;
                         break;
                     case 4:
-                        running++;
+                        errors++;
                         break;
                 }
             }
-            log.Close();
+            eventLog.Close();
 
             // The total covers logins only. For example, 7 succeeded and 3 failed give 10.
             int logins = succeeded + failed;

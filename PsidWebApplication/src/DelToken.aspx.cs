@@ -72,17 +72,17 @@ namespace PsidWebApplication
 
 
 
-            using (UserService usr = psid.GetUserService())
+            using (UserService servUser = psid.GetUserService())
             {
                 try
                 {
-                    usr.Update(user);
+                    servUser.Update(user);
                     // The list item is removed only after Update returns, so a failed update
                     // leaves it listed.
                     lbDelToken.Items.Remove(lbDelToken.SelectedItem);
 
                     // refresh page -> reload user object
-                    User newUser = usr.Get(user.Username);
+                    User newUser = servUser.Get(user.Username);
                     // The session gets the user as the service now stores it, not the locally
                     // edited copy.
                     Session["UserObject"] = newUser;

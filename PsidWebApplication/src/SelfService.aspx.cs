@@ -47,7 +47,7 @@ namespace PsidWebApplication
                 }
             }
         }
-        private void ShowUser(PsidWebApplication.PSIDUserService.User user)
+        private void ShowUser(User user)
         {
             // The button can only unlock. It is enabled only while the account is locked, and its
             // text is "Un-lock" in both branches.

@@ -11,23 +11,23 @@ namespace PsidWebApplication
         {
             LabelVersion.Text = ConfigurationStatic.Instance().Version;
 
-            string fileSizeAsString;
+            string lastWriteTimeAsString;
             // Defaults to the current time so the label still shows a timestamp if the page file
             // cannot be mapped or read.
-            DateTime fileCreationTime = System.DateTime.Now;
-            fileSizeAsString = fileCreationTime.ToString(); // set default as today
+            DateTime lastWriteTime = DateTime.Now;
+            lastWriteTimeAsString = lastWriteTime.ToString(); // set default as today
             try
             {
                 // CurrentExecutionFilePath is the requested .aspx page, so the date shown belongs
                 // to that page, not to this master page.
-                string ThisFile = MapPathSecure(Page.Request.CurrentExecutionFilePath);
-                fileCreationTime = new System.IO.FileInfo(ThisFile).LastWriteTime;    // last modify time
-                fileSizeAsString = fileCreationTime.ToString();
+                string thisFile = MapPathSecure(Page.Request.CurrentExecutionFilePath);
+                lastWriteTime = new FileInfo(thisFile).LastWriteTime;    // last modify time
+                lastWriteTimeAsString = lastWriteTime.ToString();
             }
             catch (Exception ex)
             {
             }
-            LabelLastWrite.Text = "Last changed: " + fileSizeAsString;
+            LabelLastWrite.Text = "Last changed: " + lastWriteTimeAsString;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace PsidWebApplication
             if (!IsPostBack)
             {
                 lResult.Visible = false;
-                PsidWebApplication.PSIDUserService.User user = (PsidWebApplication.PSIDUserService.User) Session["UserObject"];
+                User user = (User)Session["UserObject"];
                 if (user == null) {
                     return;
                 }
@@ -51,7 +51,7 @@ namespace PsidWebApplication
                 log.Debug("No token selected.");
                 return;
             }
-            PsidWebApplication.PSIDUserService.User user = (PsidWebApplication.PSIDUserService.User)Session["UserObject"];
+            User user = (User)Session["UserObject"];
             if (user == null)
             {
                 log.Debug("No user.");

@@ -26,7 +26,7 @@ namespace PsidWebApplication
                 BtnAddToken.Attributes.Add("onclick", "window.open('AddToken.aspx',null,'height=350, width=250,status= no, resizable= no, scrollbars=no, toolbar=no,location=no,menubar=no ');");
                 BtnDelToken.Attributes.Add("onclick", "window.open('DelToken.aspx',null,'height=350, width=250,status= no, resizable= no, scrollbars=no, toolbar=no,location=no,menubar=no ');");
                 BtnSyncToken.Attributes.Add("onclick", "window.open('SyncToken.aspx',null,'height=350, width=250,status= no, resizable= no, scrollbars=no, toolbar=no,location=no,menubar=no ');");
-                PsidWebApplication.PSIDUserService.User user = (PsidWebApplication.PSIDUserService.User)Session["UserObject"];
+                User user = (User)Session["UserObject"];
                 // ShowUser runs before the null check. With no user it makes every control
                 // visible, so the block below must come after it to hide them again.
                 ShowUser(user);
@@ -446,7 +446,7 @@ namespace PsidWebApplication
                     bool result = servUser.Delete(user);
                     // When Delete reports false, the page and the session keep the old user
                     // unchanged.
-                    if (result == false)
+                    if (!result)
                     {
                         return;
                     }

@@ -51,36 +51,31 @@ namespace PsidWebApplication
 
             // The total includes every entry in the log, so it can exceed the sum of the four
             // counters when other instance IDs are present.
-            int l = myLog.Entries.Count;
-            log.Debug("Count: " + l);
+            int count = myLog.Entries.Count;
+            log.Debug("Count: " + count);
 
             // Instance IDs are 1=success 2=failure 3=waitchallenge 4=other errors
             int success = 0;
             int reject = 0;
             int errors = 0;
-            int wChallenge = 0;
-            foreach (EventLogEntry e1 in myLog.Entries)
+            int challenged = 0;
+            foreach (EventLogEntry ev in myLog.Entries)
             {
-                long instanceID = e1.InstanceId;
-                // Only instance IDs 1 to 4 are counted, and subtracting one maps them onto the
-                // cases 0 to 3.
-                if (instanceID <= 4 && instanceID >= 1)
+                // Only instance IDs 1 to 4 are counted.
+                switch (ev.InstanceId)
                 {
-                    switch (instanceID - 1)
-                    {
-                        case 0:
-                            success++;
-                            break;
-                        case 1:
-                            reject++;
-                            break;
-                        case 2:
-                            wChallenge++;
-                            break;
-                        case 3:
-                            errors++;
-                            break;
-                    }
+                    case 1:
+                        success++;
+                        break;
+                    case 2:
+                        reject++;
+                        break;
+                    case 3:
+                        challenged++;
+                        break;
+                    case 4:
+                        errors++;
+                        break;
                 }
             }
 
@@ -88,9 +83,9 @@ namespace PsidWebApplication
 
             // Entry 0 is the oldest event, which gives the start date of the totals; an empty log
             // counts from today.
-            sb.Append("Total BriroTro ID authentication events (since " + (l > 0 ? myLog.Entries[0].TimeWritten : DateTime.Now).ToShortDateString() + "):" + l + "\n");
+            sb.Append("Total BriroTro ID authentication events (since " + (count > 0 ? myLog.Entries[0].TimeWritten : DateTime.Now).ToShortDateString() + "):" + count + "\n");
             sb.Append("Succeeded:" + success + "\n");
-            sb.Append("Challenged:" + wChallenge + "\n");
+            sb.Append("Challenged:" + challenged + "\n");
             sb.Append("Rejected:" + reject + "\n");
             sb.Append("Errors:" + errors + "\n");
             sb.Append("\n\n");
@@ -102,7 +97,7 @@ namespace PsidWebApplication
                 {
                     // Reads backwards from the newest entry; when the log holds fewer than 25
                     // entries the index goes negative and the empty catch skips those rows.
-                    string entry = "== EVENT==\nDate: " + myLog.Entries[l - 1 - i].TimeWritten + "\n" + myLog.Entries[l - 1 - i].Message + "\n\n";
+                    string entry = "== EVENT==\nDate: " + myLog.Entries[count - 1 - i].TimeWritten + "\n" + myLog.Entries[count - 1 - i].Message + "\n\n";
                     sb.Append(entry);
                 }
                 catch
