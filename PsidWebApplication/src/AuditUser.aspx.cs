@@ -48,9 +48,7 @@ namespace PsidWebApplication
 
             log.Debug("btnLogRefresh_Click");
 
-            string eventIDLogName = "BriroTroID_AuditLog";
-
-            EventLog myLog = new EventLog(eventIDLogName);
+            EventLog myLog = new EventLog("BriroTroID_AuditLog");
             myLog.Source = "BriroTroID";
             StringBuilder sb = new StringBuilder();
 

@@ -43,9 +43,7 @@ namespace PsidWebApplication
 
             // The audit event log name and the source below must match what the authentication
             // server writes its audit events to.
-            string eventIDLogName = "BriroTroID_AuditLog";
-
-            EventLog myLog = new EventLog(eventIDLogName);
+            EventLog myLog = new EventLog("BriroTroID_AuditLog");
             myLog.Source = "BriroTroID";
             StringBuilder sb = new StringBuilder();
 

@@ -174,7 +174,7 @@ namespace Obtavo.Radius.Protocol
                 buf.AddRange(attr.Bytes());
             }
             return buf.ToArray();
-        }//byte[] getBytes()
+        }
 
         /// <summary>
         /// Decodes User-Password (type 2) with this packet's authenticator and stops at the first
@@ -208,7 +208,7 @@ namespace Obtavo.Radius.Protocol
             String password = Encoding.GetEncoding(GetEncoding()).GetString(truncated);
             
             return password;
-        }//String getPassword(String secret)
+        }
 
         /// <summary>
         /// Pads the password with zeros to a multiple of 16 and caps it at 128 bytes, e.g. 20 bytes
@@ -310,7 +310,7 @@ namespace Obtavo.Radius.Protocol
                 }
             }
             return enc;
-        }//byte[] codec(byte[] data, byte[] secret, byte[] authenticator)
+        }
 
         public override String ToString()
         {
@@ -331,7 +331,7 @@ namespace Obtavo.Radius.Protocol
                 result.Append(")");
             }
             return result.ToString();
-        }//String toString()
+        }
 
         internal RadiusAttr GetAttribute(int type)
         {
